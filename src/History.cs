@@ -23,7 +23,7 @@ public class History : MonoBehaviour {
 		// Once the story was seen, opening Part 1 goes straight to the level selector.
 		if (SceneManager.GetActiveScene().name == "Part 1" && idSave != 0) {
 			loadScreen.SetActive(true);
-			SceneManager.LoadScene("Word 1 - Level Selector");
+			SceneManager.LoadScene("World 1 - Level Selector");
 		}
 
 		if (SceneManager.GetActiveScene().name == "Part 6") {
@@ -36,6 +36,6 @@ public class History : MonoBehaviour {
 	}
 
 	void Game () {
-		SceneManager.LoadScene("Word 1 - Level Selector");
+		SceneManager.LoadScene("World 1 - Level Selector");
 	}
 }

@@ -120,7 +120,7 @@ public class TimeGameplay : MonoBehaviour
                 ms = 0;
             }
 
-            if (s >= 59)
+            if (s >= 60)
             {
                 m += 1;
 
