@@ -50,9 +50,9 @@ public abstract class Game
         return box;
     }
 
-    protected static void Run(float seconds)
+    protected static void Run(float seconds, float step = 1 / 60f)
     {
-        for (int i = 0; i < Math.Round(seconds * 60); i++) Host.Frame();
+        for (int i = 0; i < Math.Round(seconds / step); i++) Host.Frame(step);
     }
 
     protected static void Tap(KeyCode key)
