@@ -143,6 +143,7 @@ namespace UnityEngine
             }
         }
 
+        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
