@@ -35,9 +35,7 @@ public class EnemyTests : Game
         Run(0.5f);
         Assert.InRange(dino.transform.position.x, 4, 6);
 
-        GameObject hit = Make("Power", dino.transform.position.x);
-        hit.tag = "PlayerPower";
-        Trigger(hit);
+        Trigger(Make("Power", dino.transform.position.x)).tag = "PlayerPower";
         Host.Frame();
         Assert.False(dino.live);
         Assert.Equal(100, score.score);
@@ -68,8 +66,7 @@ public class EnemyTests : Game
     public void Enemies_TheWaveComesFiveSecondsAfterItIsTouchedAndChasesFromBehind()
     {
         Level();
-        GameObject body = Make("Wave");
-        Trigger(body);
+        GameObject body = Trigger(Make("Wave"));
         Add<SpriteRenderer>(body);
         WaveBig wave = Add<WaveBig>(body);
         wave.maxX = 20;

@@ -42,12 +42,12 @@ public abstract class Game
 
     protected static T Add<T>(GameObject target) where T : Component, new() => target.AddComponent<T>();
 
-    protected static BoxCollider2D Trigger(GameObject target, float width = 1, float height = 1)
+    protected static GameObject Trigger(GameObject target, float width = 1, float height = 1)
     {
         BoxCollider2D box = Add<BoxCollider2D>(target);
         box.size = new Vector2(width, height);
         box.isTrigger = true;
-        return box;
+        return target;
     }
 
     protected static void Run(float seconds, float step = 1 / 60f)

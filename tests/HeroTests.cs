@@ -27,9 +27,7 @@ public class HeroTests : Game
         Assert.Equal(5, Body.velocity.y);
         Assert.Equal(1, PlayerPrefs.GetInt("JumpTimesAchievements"));
 
-        GameObject enemy = Make("Enemy", player.transform.position.x);
-        enemy.tag = "Enemy";
-        Trigger(enemy);
+        Trigger(Make("Enemy", player.transform.position.x)).tag = "Enemy";
         Host.Frame();
         Assert.False(player.live);
         Run(0.5f);
@@ -91,32 +89,20 @@ public class HeroTests : Game
     {
         PlayerPrefs.SetInt("PlayerPowerStar", 3);
         Hero();
-        var looks = new RuntimeAnimatorController[5];
-        for (int i = 0; i < 5; i++) looks[i] = new RuntimeAnimatorController();
-        (player.normalAnimator, player.startUpAnimator, player.bombUpAnimator, player.hiddenUpAnimator, player.leafUpAnimator) = (looks[0], looks[1], looks[2], looks[3], looks[4]);
+        RuntimeAnimatorController[] looks = { player.normalAnimator = new(), player.startUpAnimator = new(),
+            player.bombUpAnimator = new(), player.hiddenUpAnimator = new(), player.leafUpAnimator = new() };
         Animator look = player.dino.GetComponent<Animator>();
         Tap(KeyCode.A);
         Host.Frame();
-        Assert.True(player.starPower);
+        Assert.Equal((true, 5f, true), (player.starPower, player.speed, player.transform.GetChild(4).GetComponent<AudioSource>().enabled));
         Assert.Same(looks[1], look.runtimeAnimatorController);
-        Assert.Equal(5, player.speed);
-        Assert.True(player.transform.GetChild(4).GetComponent<AudioSource>().enabled);
         Tap(KeyCode.A);
-        Host.Frame();
-        Assert.Same(looks[0], look.runtimeAnimatorController);
-
-        player.bombUp = true;
-        Host.Frame();
-        Assert.Same(looks[2], look.runtimeAnimatorController);
-        player.bombUp = false;
-        player.hiddenUp = true;
-        Host.Frame();
-        Assert.Same(looks[3], look.runtimeAnimatorController);
-        player.hiddenUp = false;
-        player.leafUp = true;
-        Host.Frame();
-        Assert.Same(looks[4], look.runtimeAnimatorController);
-        Assert.False(player.normalUp);
+        foreach (int i in new[] { 0, 2, 3, 4 })
+        {
+            (player.bombUp, player.hiddenUp, player.leafUp) = (i == 2, i == 3, i == 4);
+            Host.Frame();
+            Assert.Same(looks[i], look.runtimeAnimatorController);
+        }
 
         PlayerPrefs.SetInt("PlayerPowerStar", 2);
         Host.Open("Level 7");

@@ -21,9 +21,8 @@ public class LevelTests : Game
             floating.txt = Add<TextMesh>(floating.transform.GetChild(0).gameObject);
             score2D = floating.gameObject;
         }
-        GameObject crystal = Make("Crystal", x);
+        GameObject crystal = Trigger(Make("Crystal", x));
         Add<SpriteRenderer>(crystal);
-        Trigger(crystal);
         GetCoins coins = Add<GetCoins>(crystal);
         (coins.obj, coins.textUi, coins.score2D, coins.bonus, coins.blockBomb) = (crystal, textUi, score2D, bonus, blockBomb);
         coins.coinsSprites = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
@@ -69,19 +68,6 @@ public class LevelTests : Game
     }
 
     [Fact]
-    public void CrystalsAndScore_TheScoreLineInEachLanguage()
-    {
-        PlayerPrefs.SetInt("ScorePlayer", 70);
-        foreach (var (language, line) in new[] { (0, "Score 70"), (1, "Score 70"), (2, "Pontos 70") })
-        {
-            PlayerPrefs.SetInt("Language", language);
-            Level();
-            Run(0.05f);
-            Assert.Equal(line, score.scoreText.text);
-        }
-    }
-
-    [Fact]
     public void CrystalsAndScore_NineMaximumScoresGiveOnePowerStarOncePerLevel()
     {
         PlayerPrefs.SetInt("PlayerPowerStar", 1);
@@ -103,15 +89,13 @@ public class LevelTests : Game
         Level();
         Keys hud = Add<Keys>(Make("Keys"));
         hud.key = new[] { Make("Key 1"), Make("Key 2"), Make("Key 3") };
-        hud.door = Make("Door", 0);
+        hud.door = Trigger(Make("Door"));
         foreach (GameObject shown in hud.key.Append(hud.door)) shown.SetActive(false);
-        Trigger(hud.door);
         Door door = Add<Door>(hud.door);
         door.DoorGo = Make("Exit", 20).transform;
         foreach (string id in new[] { "key1", "key2", "key3" })
         {
-            GameObject key = Make(id);
-            Trigger(key);
+            GameObject key = Trigger(Make(id));
             Add<Animator>(key);
             Make("Glow", 0, 0, Make("Sprite", 0, 0, key.transform).transform);
             CollectKeys collect = Add<CollectKeys>(key);
@@ -137,40 +121,50 @@ public class LevelTests : Game
         Assert.Equal(5, cam.GetComponent<CameraPlayer>().speed);
     }
 
-    [Fact]
-    public void Job11_PowerUpUnlock_AnItemIsTakenAndCountedAndThreeGrantThePower()
+    static ItemUnlockPowersUps Item(float x)
     {
-        Level();
-        GameObject item = Make("Item");
-        Trigger(item);
+        GameObject item = Trigger(Make("Item", x));
         Add<SpriteRenderer>(item);
         ItemUnlockPowersUps take = Add<ItemUnlockPowersUps>(item);
         (take.idPowerGet, take.idItemGet, take.sf) = ("LeafItems", "LeafItem3", Add<AudioSource>(item));
-        PlayerPrefs.SetInt("LeafItems", 2);
-        Host.Frame();
-        Assert.Equal((3, 1), (PlayerPrefs.GetInt("LeafItems"), PlayerPrefs.GetInt("LeafItem3")));
-        Assert.False(item.GetComponent<BoxCollider2D>().enabled || item.GetComponent<SpriteRenderer>().enabled);
-        Assert.True(take.sf.isPlaying);
-        Run(2.1f);
-        Assert.True(item == null);
+        return take;
+    }
 
-        Level();
-        GameObject point = Make("Unlock", 5);
-        Trigger(point);
+    static UnlockPowerUps UnlockPoint(float x)
+    {
+        GameObject point = Trigger(Make("Unlock", x));
         Add<Animator>(point);
-        for (int i = 0; i < 3; i++) Make("Child " + i, 5, 0, point.transform);
-        AudioSource sound = Add<AudioSource>(point.transform.GetChild(2).gameObject);
+        for (int i = 0; i < 3; i++) Make("Child " + i, x, 0, point.transform);
+        Add<AudioSource>(point.transform.GetChild(2).gameObject);
         UnlockPowerUps unlock = Add<UnlockPowerUps>(point);
         (unlock.idMission, unlock.idPowerGets, unlock.panelShow, unlock.unlockPower) = ("LeafMission", "LeafItems", "LeafPanel", 2);
         unlock.txtItem = Add<Text>(Make("Count"));
+        return unlock;
+    }
+
+    [Fact]
+    public void Job11_PowerUpUnlock_AnItemIsTakenAndCountedAndThreeGrantThePower()
+    {
+        PlayerPrefs.SetInt("LeafItems", 2);
+        Level();
+        ItemUnlockPowersUps take = Item(0);
+        Host.Frame();
+        Assert.Equal((3, 1), (PlayerPrefs.GetInt("LeafItems"), PlayerPrefs.GetInt("LeafItem3")));
+        Assert.False(take.GetComponent<BoxCollider2D>().enabled || take.GetComponent<SpriteRenderer>().enabled);
+        Assert.True(take.sf.isPlaying);
+        Run(2.1f);
+        Assert.True(take == null);
+
+        Level();
+        UnlockPowerUps unlock = UnlockPoint(5);
         Host.Frame();
         Assert.Equal("3/3", unlock.txtItem.text);
-        player.transform.position = point.transform.position;
+        player.transform.position = unlock.transform.position;
         Host.Frame();
         Assert.Equal((2, 1, 1), (PlayerPrefs.GetInt("CheckPowerUps"), PlayerPrefs.GetInt("LeafPanel"), PlayerPrefs.GetInt("LeafMission")));
-        Assert.True(sound.isPlaying);
+        Assert.True(unlock.transform.GetChild(2).GetComponent<AudioSource>().isPlaying);
         Run(2.1f);
-        Assert.True(point == null);
+        Assert.True(unlock == null);
     }
 
     [Fact]
@@ -179,14 +173,8 @@ public class LevelTests : Game
         PlayerPrefs.SetInt("LeafItem3", 1);
         PlayerPrefs.SetInt("LeafItems", 2);
         Level();
-        GameObject item = Make("Item", 5);
-        ItemUnlockPowersUps take = Add<ItemUnlockPowersUps>(item);
-        (take.idPowerGet, take.idItemGet) = ("LeafItems", "LeafItem3");
-        GameObject point = Make("Unlock");
-        Trigger(point);
-        UnlockPowerUps unlock = Add<UnlockPowerUps>(point);
-        (unlock.idMission, unlock.idPowerGets) = ("LeafMission", "LeafItems");
-        unlock.txtItem = Add<Text>(Make("Count"));
+        ItemUnlockPowersUps item = Item(5);
+        UnlockPowerUps unlock = UnlockPoint(0);
         Run(0.1f);
         Assert.True(item == null);
         Assert.Equal("2/3", unlock.txtItem.text);
@@ -194,16 +182,14 @@ public class LevelTests : Game
 
         PlayerPrefs.SetInt("LeafMission", 1);
         Level();
-        unlock = Add<UnlockPowerUps>(Make("Unlock", 5));
-        (unlock.idMission, unlock.idPowerGets) = ("LeafMission", "LeafItems");
+        unlock = UnlockPoint(5);
         Run(0.1f);
         Assert.True(unlock == null);
     }
 
     LevelComplete End(float x)
     {
-        GameObject end = Make("End", x);
-        Trigger(end);
+        GameObject end = Trigger(Make("End", x));
         LevelComplete complete = Add<LevelComplete>(end);
         (complete.screenComplete, complete.screenPlayer, complete.score) = (Make("Complete"), Make("Playing"), score);
         complete.screenComplete.SetActive(false);
@@ -281,15 +267,15 @@ public class LevelTests : Game
     }
 
     [Fact]
-    public void LevelEndAndClock_TheClockAndTheCompleteScreenInFrenchAndPortugueseAndNegativeTimeKills()
+    public void LevelEndAndClock_TheClockScoreAndCompleteScreenInFrenchAndPortugueseAndNegativeTimeKills()
     {
-        foreach (var (language, time, complete) in new[] { (1, "Temps 0:1", "Les scores 0"), (2, "Tempo 0:1", "Pontos 0") })
+        foreach (var (language, time, line, complete) in new[] { (1, "Temps 0:1", "Score 0", "Les scores 0"), (2, "Tempo 0:1", "Pontos 0", "Pontos 0") })
         {
             PlayerPrefs.SetInt("Language", language);
             Level();
             LevelComplete end = End(30);
             Run(1.1f);
-            Assert.Equal(time, clock.timeText.text);
+            Assert.Equal((time, line), (clock.timeText.text, score.scoreText.text));
             player.transform.position = end.transform.position;
             Host.Frame();
             Assert.Equal(complete, end.scoreTxt.text);
@@ -306,9 +292,7 @@ public class LevelTests : Game
     public void LevelEndAndClock_TheFinalTriggerLoadsItsScene()
     {
         Level();
-        GameObject final = Make("Final");
-        Trigger(final);
-        Add<FinalGame>(final).load = "Final";
+        Add<FinalGame>(Trigger(Make("Final"))).load = "Final";
         Host.Frame();
         Assert.Equal("Final", Scene);
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -23,8 +24,7 @@ public class MapTests : Game
 
     LevelPlay Entrance(float x, string level, int scoreMax, LevelPlay previous)
     {
-        GameObject door = Make("Entrance", x);
-        Trigger(door);
+        GameObject door = Trigger(Make("Entrance", x));
         for (int i = 0; i < 5; i++) Make("Child " + i, x, 0, door.transform);
         LevelPlay entrance = Add<LevelPlay>(door);
         entrance.text = Add<TextMesh>(door.transform.GetChild(0).gameObject);
@@ -113,6 +113,16 @@ public class MapTests : Game
         }
     }
 
+    SavePositionInLevelChoose SavePosition(string scene)
+    {
+        Host.Open(scene);
+        Make("Main Camera", 0, 1).tag = "MainCamera";
+        SavePositionInLevelChoose save = Add<SavePositionInLevelChoose>(Make("Save"));
+        save.player = Hero().transform;
+        Host.Frame();
+        return save;
+    }
+
     [Fact]
     public void Job5_WalkingTheMap_ArrowsMoveBetweenTargetsAndTheSavedPositionIsRestored()
     {
@@ -134,11 +144,7 @@ public class MapTests : Game
         Assert.Equal(4, camera.position.x, 1);
 
         PlayerPrefs.SetFloat("xPositionPlayerWorld 2 - Level Selector", 6);
-        Host.Open("World 2 - Level Selector");
-        Make("Main Camera", 0, 1).tag = "MainCamera";
-        SavePositionInLevelChoose save = Add<SavePositionInLevelChoose>(Make("Save"));
-        save.player = Hero().transform;
-        Host.Frame();
+        SavePosition("World 2 - Level Selector");
         Assert.Equal(6, player.transform.position.x);
         Assert.Equal(6, GameObject.FindGameObjectWithTag("MainCamera").transform.position.x);
         Assert.Equal("World 2 - Level Selector", PlayerPrefs.GetString("LastLevelPlayed"));
@@ -147,10 +153,7 @@ public class MapTests : Game
     [Fact]
     public void WalkingTheMap_EOnTheGroundAndTheSaveTriggerSaveThePositionAndALevelTriggerLoads()
     {
-        Host.Open("World 1 - Level Selector");
-        Make("Main Camera", 0, 1).tag = "MainCamera";
-        SavePositionInLevelChoose save = Add<SavePositionInLevelChoose>(Make("Save"));
-        save.player = Hero().transform;
+        SavePositionInLevelChoose save = SavePosition("World 1 - Level Selector");
         Host.Hold(KeyCode.RightArrow);
         Run(0.5f);
         Host.Release(KeyCode.RightArrow);
@@ -160,18 +163,14 @@ public class MapTests : Game
         Assert.Equal(walked, PlayerPrefs.GetFloat("xPositionPlayerWorld 1 - Level Selector"));
 
         PlayerPrefs.DeleteAll();
-        GameObject saveSpot = Make("Save Spot", walked);
-        Trigger(saveSpot);
-        ChangeLevelColl saver = Add<ChangeLevelColl>(saveSpot);
+        ChangeLevelColl saver = Add<ChangeLevelColl>(Trigger(Make("Save Spot", walked)));
         saver.savePos = true;
         saver.save = save;
         Host.Frame();
         Assert.Equal(walked, PlayerPrefs.GetFloat("xPositionPlayerWorld 1 - Level Selector"));
 
-        GameObject gate = Make("Gate", walked + 3);
-        Trigger(gate);
-        Add<ChangeLevelColl>(gate).levelLoad = "Level 8";
-        player.transform.position = gate.transform.position;
+        Add<ChangeLevelColl>(Trigger(Make("Gate", walked + 3))).levelLoad = "Level 8";
+        player.transform.position = new Vector3(walked + 3, 0, 0);
         Host.Frame();
         Assert.Equal("Level 8", Scene);
     }
@@ -196,8 +195,8 @@ public class MapTests : Game
         Tap(KeyCode.Escape);
         Assert.False(map.mapUI.activeSelf);
         Assert.True(player.move);
-        Assert.Equal(new[] { true, false, true }, System.Array.ConvertAll(crystals.sprites, s => s.activeSelf));
-        Assert.Equal(new[] { Color.white, Color.red, Color.white }, System.Array.ConvertAll(details.sprites, s => s.color));
+        Assert.Equal(new[] { true, false, true }, crystals.sprites.Select(s => s.activeSelf));
+        Assert.Equal(new[] { Color.white, Color.red, Color.white }, details.sprites.Select(s => s.color));
 
         map.LoadLevel("World 2 - Level Selector");
         Host.Frame();

@@ -11,12 +11,7 @@ public class PlatformTests : Game
     }
 
     // A platform box under the hero's feet, or wherever it is put.
-    static T Platform<T>(float x = 0, float y = -0.4f) where T : Component, new()
-    {
-        GameObject platform = Make(typeof(T).Name, x, y);
-        Trigger(platform, 2, 0.4f);
-        return Add<T>(platform);
-    }
+    static T Platform<T>(float x = 0, float y = -0.4f) where T : Component, new() => Add<T>(Trigger(Make(typeof(T).Name, x, y), 2, 0.4f));
 
     [Fact]
     public void Job15_CarryingPlatforms_ASpawnedSidePlatformCarriesThePlayerThenGoes()
@@ -153,6 +148,47 @@ public class PlatformTests : Game
         Assert.True(flying.position.y > 0);
         Run(10);
         Assert.True(flying == null);
+    }
+
+    [Fact]
+    public void Hazards_RollingJumpingAndFallingThingsStopAtGroundOrLeaveInTime()
+    {
+        BushRoll roll = Prefab<BushRoll>("Sprite");
+        roll.gameObject.tag = "Enemy";
+        Add<CircleCollider2D>(roll.gameObject);
+        Add<CircleCollider2D>(roll.gameObject);
+        Add<SpriteRenderer>(roll.transform.GetChild(0).gameObject);
+        BushRoll rolls = Add<BushRoll>(Make("Rolls", 20, 3));
+        (rolls.spawn, rolls.rollSpawn) = (true, roll.gameObject);
+        Ground(15, 3);
+        BushJump jumper = Add<BushJump>(Make("Jumper", 30, 3));
+        jumper.jumpForce = 4;
+        Add<Rigidbody2D>(jumper.gameObject);
+        Make("Sprite", 30, 3, jumper.transform);
+        TrunkFall trunk = Add<TrunkFall>(Make("Trunk", 40, 14));
+        (trunk.up, trunk.speedFall) = (true, 2);
+        Add<DestroyObjTime>(Make("Smoke")).destroyTime = 1;
+        GeiseTrunk geyser = Add<GeiseTrunk>(Make("Geyser", 50));
+        (geyser.trunks, geyser.spawn) = (new[] { Host.Prefab(Make("Log")), Host.Prefab(Make("Log")) }, new[] { geyser.transform, geyser.transform });
+        GameObject stoneTrigger = Trigger(Make("Stone Trigger"));
+        StoneRoll stones = Add<StoneRoll>(stoneTrigger);
+        StoneRoll stone = Prefab<StoneRoll>("Sprite");
+        Add<Rigidbody2D>(stone.gameObject);
+        (stone.stone, stone.speed) = (true, 2);
+        (stones.spawn, stones.stoneSpawn, stones.pointSpawn) = (true, stone.gameObject, Make("Point"));
+        Ground(6, 0);
+        Run(1.5f);
+        Assert.True(trunk == null && GameObject.Find("Smoke") == null);
+        Assert.Equal(RigidbodyConstraints2D.FreezePositionY, stoneTrigger.transform.GetChild(0).GetComponent<Rigidbody2D>().constraints);
+        Run(2.4f);
+        GameObject bush = GameObject.Find("BushRoll(Clone)");
+        Assert.InRange(bush.transform.position.x, 16, 16.3f);
+        Assert.Equal("Untagged", bush.tag);
+        Assert.DoesNotContain(bush.GetComponents<CircleCollider2D>(), c => c.enabled);
+        Assert.Equal(4, jumper.GetComponent<Rigidbody2D>().velocity.y);
+        Assert.False(stoneTrigger.transform.GetChild(0).GetComponent<StoneRoll>().enabled);
+        Run(0.2f);
+        Assert.Equal(2, geyser.transform.childCount);
     }
 
     [Fact]
