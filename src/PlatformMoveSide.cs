@@ -1,6 +1,10 @@
 using UnityEngine;
 
-public class PlatformMoveSide : MonoBehaviour {
+/// <summary>
+/// The platform that SpawnPtfMoveSide spawns: it slides along its local x and, as a MovePlayer,
+/// carries the player while it is on.
+/// </summary>
+public class PlatformMoveSide : MovePlayer {
 
     public float speed;
 
@@ -19,26 +23,5 @@ public class PlatformMoveSide : MonoBehaviour {
         transform.Translate(speed * Time.deltaTime, 0, 0);
 
 	}
-
-    void OnTriggerEnter2D(Collider2D other)
-    {
-
-        if (other.tag == "Player")
-        {
-            // Parenting makes the player ride the platform; exit clears the parent entirely.
-            other.transform.parent = transform;
-        }
-
-    }
-
-    void OnTriggerExit2D(Collider2D other)
-    {
-
-        if (other.tag == "Player")
-        {
-            other.transform.parent = null;
-        }
-
-    }
 
 }
