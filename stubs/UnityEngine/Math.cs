@@ -20,8 +20,8 @@ namespace UnityEngine
         public static Vector2 right => new Vector2(1, 0);
 
         internal float this[int index] => index == 0 ? x : y;
-        public float magnitude => MathF.Sqrt(x * x + y * y);
-        public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : new Vector2(0, 0);
+        internal float magnitude => MathF.Sqrt(x * x + y * y);
+        internal Vector2 normalized => magnitude > 1e-5f ? this / magnitude : new Vector2(0, 0);
 
         public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
         public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
@@ -103,7 +103,7 @@ namespace UnityEngine
     {
         public float x, y, z, w;
 
-        public Quaternion(float x, float y, float z, float w)
+        internal Quaternion(float x, float y, float z, float w)
         {
             this.x = x;
             this.y = y;

@@ -98,8 +98,7 @@ namespace UnityEngine
 
     public enum ForceMode2D { Force, Impulse }
 
-    [Flags]
-    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4, FreezeAll = 7 }
+    public enum RigidbodyConstraints2D { None, FreezePositionY, FreezeAll }
 
     /// <summary>
     /// Keeps its forces as velocity; nothing moves the body.
