@@ -181,11 +181,12 @@ public class Battle_RockPaperScissors : MonoBehaviour
             fxE = Random.Range(0, fxEvil.Length);
         }
 
-        else if (startTime <= -1f && points < 10 || points != 0 && startTime <= -1f)
+        else if (startTime <= -1f && points < 10 && points != 0)
         {
 
-            // Reached every frame after time runs out until StartTime resets it. The passPoint and
-            // fxPlay latches keep the score, sounds and effects to once per round.
+            // Reached every frame after time runs out until StartTime resets it, and no more once
+            // points reach 0 or 10. The passPoint and fxPlay latches keep the score, sounds and
+            // effects to once per round.
             turnText.text = "You Turn";
 
             // The player wins with 0 against 2, 2 against 1 and 1 against 0. Equal choices draw,

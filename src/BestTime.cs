@@ -24,21 +24,23 @@ public class BestTime : MonoBehaviour
 
     private void Update()
     {
-        // A clock is only shown when the stored minutes are nonzero.
-        if(bestMinutes != 0)
+        // A clock is only shown when a best time is stored: 0:0 means none.
+        if(bestMinutes != 0 || bestSegunds != 0)
         {
             sprite.color = new Color(1, 1, 1, 1);
 
             // spritesClock index 0 is shown for gold times, 1 for silver and 2 for slower ones.
-            if (bestMinutes <= goldM && bestSegunds <= goldS)
+            // Times are compared in seconds.
+            float best = bestMinutes * 60 + bestSegunds;
+            if (best <= goldM * 60 + goldS)
             {
                 sprite.sprite = spritesClock[0];
             }
-            else if (bestMinutes >= goldM && bestSegunds > goldS && bestMinutes <= silverM && bestSegunds <= silverS)
+            else if (best > goldM * 60 + goldS && best <= silverM * 60 + silverS)
             {
                 sprite.sprite = spritesClock[1];
             }
-            else if (bestMinutes >= silverM && bestSegunds > silverS)
+            else if (best > silverM * 60 + silverS)
             {
                 sprite.sprite = spritesClock[2];
             }

@@ -51,7 +51,9 @@ public class CollectKeys : MonoBehaviour
                 playSF = 1;
             }
 
-            // The stored key achievement counter stops increasing at 101.
+            // The stored key achievement counter stops increasing at 101. It is read again here, so
+            // every key of the scene adds its own.
+            keysCollect = PlayerPrefs.GetInt("KeysCollectAchievements");
             if(keysCollect < 101)
             {
                 keysCollect++;

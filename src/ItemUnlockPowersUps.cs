@@ -11,8 +11,6 @@ public class ItemUnlockPowersUps : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The shared counter is read once here, so another item collected in the same scene is not
-        // seen and its increment would be overwritten.
         itemGet = PlayerPrefs.GetInt(idPowerGet);
         check = PlayerPrefs.GetInt(idItemGet);
         audioSF = PlayerPrefs.GetInt("AudioST");
@@ -32,7 +30,9 @@ public class ItemUnlockPowersUps : MonoBehaviour
     {
         if(other.tag == "Player")
         {
-            itemGet++;
+            // The shared counter is read again, so another item taken in the same scene keeps its
+            // increment.
+            itemGet = PlayerPrefs.GetInt(idPowerGet) + 1;
             PlayerPrefs.SetInt(idPowerGet, itemGet);
             PlayerPrefs.SetInt(idItemGet, 1);
             // Hidden and non-colliding at once so the sound can finish during the 2 second delayed

@@ -10,14 +10,16 @@ public class Lava1Plat : MonoBehaviour {
         // Depth is forced to 2 whatever z the spawner used.
         transform.position = new Vector3(transform.position.x, transform.position.y, 2);
 
+        // Removed 10 seconds after spawning.
+        Invoke("Off", 10f);
+
     }
 	
 	// Update is called once per frame
 	void Update () {
 
-        // Moves along local y at speed per second and is removed about 10 seconds after spawning.
+        // Moves along local y at speed per second.
         transform.Translate(0, speed * Time.deltaTime, 0);
-        Destroy(gameObject, 10f);
 
 
     }
@@ -41,6 +43,17 @@ public class Lava1Plat : MonoBehaviour {
             other.transform.parent = null;
         }
 
+    }
+
+    void Off()
+    {
+        // A player still riding it is let go first, so it is not removed with the platform.
+        Transform player = GameObject.FindGameObjectWithTag("Player").transform;
+        if (player.parent == transform)
+        {
+            player.parent = null;
+        }
+        Destroy(gameObject);
     }
 
 }

@@ -42,7 +42,11 @@ public class LevelComplete : MonoBehaviour
             // "ScorePlayer".
             PlayerPrefs.SetInt("ScorePlayer", score.score);
 
-            PlayerPrefs.SetInt(score.idLevelScore, score.scoreLevel);
+            // The level's score is kept only when it beats the one saved before.
+            if (score.scoreLevel > PlayerPrefs.GetInt(score.idLevelScore))
+            {
+                PlayerPrefs.SetInt(score.idLevelScore, score.scoreLevel);
+            }
 
             // Language 0, 1 or 2 picks the label; any other value leaves scoreTxt unchanged.
             if(language.language == 0)

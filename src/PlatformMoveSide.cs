@@ -12,7 +12,7 @@ public class PlatformMoveSide : MovePlayer {
 	void Start () {
 
         // Removed 10 seconds after it starts.
-        Destroy(gameObject, 10f);
+        Invoke("Off", 10f);
 
 	}
 	
@@ -23,5 +23,16 @@ public class PlatformMoveSide : MovePlayer {
         transform.Translate(speed * Time.deltaTime, 0, 0);
 
 	}
+
+    void Off()
+    {
+        // A player still riding it is let go first, so it is not removed with the platform.
+        Transform player = GameObject.FindGameObjectWithTag("Player").transform;
+        if (player.parent == transform)
+        {
+            player.parent = null;
+        }
+        Destroy(gameObject);
+    }
 
 }

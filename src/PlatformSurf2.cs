@@ -54,7 +54,8 @@ public class PlatformSurf2 : MonoBehaviour
             }  
         }
 
-        if (Physics2D.Raycast(transform.position, Vector2.right, 2, 1 << LayerMask.NameToLayer("Ground")))
+        // player is set once the platform is first touched.
+        if (player != null && Physics2D.Raycast(transform.position, Vector2.right, 2, 1 << LayerMask.NameToLayer("Ground")))
         {
             on = false;
             player.move = true;

@@ -21,7 +21,7 @@ public class SelectLevelControl : MonoBehaviour
     void Update()
     {
         // y and z are fixed at 1 and -10, so only the camera's x follows the selected target.
-        cam.position = Vector3.Slerp(new Vector3(cam.position.x, 1, -10), new Vector3(target[currentTarget].position.x, 1, -10), speed * Time.deltaTime);
+        cam.position = Vector3.Lerp(new Vector3(cam.position.x, 1, -10), new Vector3(target[currentTarget].position.x, 1, -10), speed * Time.deltaTime);
 
 
         // The player snaps under the target every frame, yPlayerPos below its y.

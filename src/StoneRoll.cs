@@ -55,14 +55,14 @@ public class StoneRoll : MonoBehaviour
         if (spawn && other.tag == "Player")
         {
             Invoke("SpanwStone", 1);
+
+            // Cleared at once so player entries before the stone appears start no new stone.
+            spawn = false;
         }
     }
 
     void SpanwStone()
     {
         Instantiate(stoneSpawn, pointSpawn.transform.position, pointSpawn.transform.rotation, transform);
-
-        // Cleared so player entries after the first spawn start no new stone.
-        spawn = false;
     }
 }

@@ -117,7 +117,7 @@ public class TimeGameplay : MonoBehaviour
             {
                 s += 1;
 
-                ms = 0;
+                ms -= 1;
             }
 
             if (s >= 60)

@@ -7,8 +7,8 @@ public class TrunkBoss : MonoBehaviour
     void Start()
     {
         // The branch sets the trunk's second child AudioSource. Its spatialBlend and priority
-        // differ depending on this rotation test.
-        if(transform.rotation.y == 180)
+        // differ for a trunk turned 180 degrees about y.
+        if(transform.eulerAngles.y == 180)
         {
             transform.GetChild(1).GetComponent<AudioSource>().spatialBlend = -1;
             transform.GetChild(1).GetComponent<AudioSource>().priority = 50;

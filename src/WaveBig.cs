@@ -45,7 +45,9 @@ public class WaveBig : MonoBehaviour
             }
             else
             {
-                // Past maxX the wave stops advancing and its alpha is lowered.
+                // Past maxX the wave stops advancing and fading in, and its alpha is lowered.
+                opOn = 0;
+
                 if (opacity > 0)
                 {
                     opacity -= 1 * Time.deltaTime;

@@ -209,5 +209,8 @@ public class EnemyTests : Game
         Assert.Equal(("Very Good", 6), Round(2, KeyCode.LeftArrow));
         Assert.Equal(("Draw", 5), Round(0, KeyCode.RightArrow));
         Assert.Equal(("Bad", 4), Round(0));
+        battle.points = 0;
+        Run(10, 0.25f);
+        Assert.Equal(0, battle.points);
     }
 }

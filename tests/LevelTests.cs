@@ -103,7 +103,7 @@ public class LevelTests : Game
         }
         Run(0.1f);
         Assert.True(hud.key.All(k => k.activeSelf) && hud.door.activeSelf);
-        Assert.Equal(6, PlayerPrefs.GetInt("KeysCollectAchievements"));
+        Assert.Equal(8, PlayerPrefs.GetInt("KeysCollectAchievements"));
         Assert.True(player.sounds[4].isPlaying);
 
         Run(1);
@@ -145,9 +145,10 @@ public class LevelTests : Game
     [Fact]
     public void Job11_PowerUpUnlock_AnItemIsTakenAndCountedAndThreeGrantThePower()
     {
-        PlayerPrefs.SetInt("LeafItems", 2);
+        PlayerPrefs.SetInt("LeafItems", 1);
         Level();
         ItemUnlockPowersUps take = Item(0);
+        Item(0);
         Host.Frame();
         Assert.Equal((3, 1), (PlayerPrefs.GetInt("LeafItems"), PlayerPrefs.GetInt("LeafItem3")));
         Assert.False(take.GetComponent<BoxCollider2D>().enabled || take.GetComponent<SpriteRenderer>().enabled);
@@ -202,9 +203,9 @@ public class LevelTests : Game
     {
         Level();
         LevelComplete end = End(30);
-        // Quarter-second frames add up to whole seconds exactly; the text shows the last frame's time.
-        Run(59, 0.25f);
+        Run(59.5f);
         Assert.Equal((0, 59), (clock.m, clock.s));
+        // Quarter-second frames add up to whole seconds exactly; the text shows the last frame's time.
         Run(1, 0.25f);
         Assert.Equal((1, 0), (clock.m, clock.s));
         Host.Frame(0.25f);
@@ -249,12 +250,13 @@ public class LevelTests : Game
     {
         PlayerPrefs.SetFloat("Level 21BestTimeMinutes", 0);
         PlayerPrefs.SetFloat("Level 21BestTimeSegunds", 3);
+        PlayerPrefs.SetInt("Level 21", 40);
         Level("Level 21");
         LevelComplete end = End(30);
         Run(5);
         player.transform.position = end.transform.position;
         Run(2.1f);
-        Assert.Equal(3, PlayerPrefs.GetFloat("Level 21BestTimeSegunds"));
+        Assert.Equal((3f, 40), (PlayerPrefs.GetFloat("Level 21BestTimeSegunds"), PlayerPrefs.GetInt("Level 21")));
         Assert.Equal("World 2 - Level Selector", Scene);
 
         PlayerPrefs.SetFloat("Level 7BestTimeMinutes", 1);

@@ -223,7 +223,7 @@ public class MapTests : Game
     [Fact]
     public void Job7_BestTimeClock_AGoldTimeShowsTheGoldClockThenTheComponentSwitchesOff()
     {
-        BestTime best = Clock(1, 20);
+        BestTime best = Clock(0, 45);
         Assert.Same(best.spritesClock[0], Shown(best).sprite);
         Assert.Equal(1, Shown(best).color.a);
         Run(1.1f);
@@ -233,7 +233,7 @@ public class MapTests : Game
     [Fact]
     public void BestTimeClock_SilverSlowAndNoSavedTime()
     {
-        BestTime silver = Clock(1, 40), slow = Clock(3, 55), none = Clock(0, 0);
+        BestTime silver = Clock(2, 10), slow = Clock(3, 10), none = Clock(0, 0);
         Assert.Same(silver.spritesClock[1], Shown(silver).sprite);
         Assert.Same(slow.spritesClock[2], Shown(slow).sprite);
         Assert.Null(Shown(none).sprite);

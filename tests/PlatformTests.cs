@@ -35,6 +35,9 @@ public class PlatformTests : Game
         Assert.Equal(gap, player.transform.position.x - ride.position.x, 3);
         Run(9);
         Assert.True(ride == null);
+        Add<Lava1Plat>(Trigger(Make("Lift"), 99, 1));
+        Run(10.1f);
+        Assert.True(player != null);
     }
 
     [Fact]

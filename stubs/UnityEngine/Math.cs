@@ -70,19 +70,8 @@ namespace UnityEngine
             return distance <= maxDistanceDelta || distance == 0 ? target : current + toTarget / distance * maxDistanceDelta;
         }
 
-        // Turns the direction and blends the length, t clamped to 0..1.
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Math.Clamp(t, 0, 1);
-            float lengthA = a.magnitude, lengthB = b.magnitude, length = lengthA + (lengthB - lengthA) * t;
-            if (lengthA < 1e-5f || lengthB < 1e-5f) return a + (b - a) * t;
-            Vector3 from = a / lengthA, to = b / lengthB;
-            float cos = Math.Clamp(from.x * to.x + from.y * to.y + from.z * to.z, -1, 1);
-            Vector3 across = to - from * cos;
-            if (across.magnitude < 1e-5f) return (from + (to - from) * t).normalized * length;
-            float angle = MathF.Acos(cos) * t;
-            return (from * MathF.Cos(angle) + across.normalized * MathF.Sin(angle)) * length;
-        }
+        // A straight blend, t clamped to 0..1.
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -117,6 +106,13 @@ namespace UnityEngine
         // Turns about z, then x, then y, as Unity's Euler angles do.
         public static Quaternion Euler(float x, float y, float z) => From(Numerics.Quaternion.CreateFromYawPitchRoll(y * Radians, x * Radians, z * Radians));
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
+
+        // The angles that Euler turns back into this rotation, each in 0..360.
+        internal Vector3 eulerAngles => new Vector3(
+            Degrees(MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1))),
+            Degrees(MathF.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y))),
+            Degrees(MathF.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z))));
+        static float Degrees(float radians) => (radians / Radians % 360 + 360) % 360;
         internal static Quaternion AngleAxis(float angle, Vector3 axis) => From(Numerics.Quaternion.CreateFromAxisAngle(Numerics.Vector3.Normalize(axis.Numeric), angle * Radians));
         internal static Quaternion Inverse(Quaternion q) => From(Numerics.Quaternion.Inverse(q.Numeric));
 
