@@ -43,7 +43,7 @@ public class Battle_RockPaperScissors : MonoBehaviour
     {
 
         // Sliders mirror the fields every frame, so they need no other updates.
-        sPoints.value = (float)points;
+        sPoints.value = points;
         sTime.value = timeToChoose;
 
         // The choose timer only runs once startTime reaches -1, a full second after "GO" appears.
