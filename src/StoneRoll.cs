@@ -54,14 +54,14 @@ public class StoneRoll : MonoBehaviour
     {
         if (spawn && other.tag == "Player")
         {
-            Invoke("SpanwStone", 1);
+            Invoke("SpawnStone", 1);
 
             // Cleared at once so player entries before the stone appears start no new stone.
             spawn = false;
         }
     }
 
-    void SpanwStone()
+    void SpawnStone()
     {
         Instantiate(stoneSpawn, pointSpawn.transform.position, pointSpawn.transform.rotation, transform);
     }
