@@ -292,7 +292,7 @@ public class Player : MonoBehaviour {
 			}
 
 			if (Input.GetKeyDown(KeyCode.UpArrow) && pressTime >= 0.05f) {
-				//记录跳跃次数
+				// Counts the jump for the achievements.
 				jumpTimesAchi++;
 				PlayerPrefs.SetInt("JumpTimesAchievements",jumpTimesAchi);
 				
@@ -308,7 +308,7 @@ public class Player : MonoBehaviour {
 			jumpTime += 1 * Time.deltaTime;
 
 			if (jumpTime < 0.5f && Input.GetKeyDown(KeyCode.UpArrow) && extraJump == 0) {
-				//记录跳跃次数
+				// Counts the jump for the achievements.
 				jumpTimesAchi++;
 				PlayerPrefs.SetInt("JumpTimesAchievements",jumpTimesAchi);
 				
